@@ -120,7 +120,7 @@ public static class GameScene
             life.itsEnergy = 4;
             (life.itsExplosion, life.itsBom) = (explosion, bom);
         }
-        Boss = Prefab("EnemyBoss", "Enemies", 3, 1.5f);
+        Boss = Prefab("EnemyBoss", "Enemies", 3, 0.4f);
         Boss.AddComponent<Enemy5aMotor>();
         var boss = Boss.AddComponent<EnemyBossControl>();
         boss.itsLevel = 5;
