@@ -39,6 +39,8 @@ public static class GameScene
 
     static Texture Picture(string name) => new Texture { name = name };
 
+    static GUIStyle Style(string name) => new GUIStyle { name = name };
+
     /// <summary>Clears the engine and loads the scene: a new start of the program.</summary>
     public static void Build()
     {
@@ -66,7 +68,7 @@ public static class GameScene
         var control = cannon.AddComponent<CannonEmitterControl>();
         control.itsMaximumPower = 150;
         control.itsEmission = 600;
-        control.itsInfoStyle = control.itsInfoMdStyle = control.itsInfoLoStyle = new GUIStyle();
+        (control.itsInfoStyle, control.itsInfoMdStyle, control.itsInfoLoStyle) = (Style("normal"), Style("middle"), Style("low"));
         var aim = cannon.AddComponent<CannonBodyMotor>();
         aim.itsSpeed = 8;
         aim.itsLimit = 20;
@@ -145,7 +147,8 @@ public static class GameScene
         score.itsClearSoundClip = new AudioClip { name = "Clear", length = 2 };
         score.itsClearSoundVolume = 1;
         (score.itsSaluteFire1, score.itsSaluteFire2) = (Effect("SaluteFire1"), Effect("SaluteFire2"));
-        score.itsInfoStyle = score.itsAlartStyle = score.itsResultStyle = score.itsStatusStyle = new GUIStyle();
+        (score.itsInfoStyle, score.itsAlartStyle) = (Style("normal"), Style("alert"));
+        score.itsResultStyle = score.itsStatusStyle = new GUIStyle();
         Sound(GameWorld, 0);
 
         var bye = Prefab("ByeScreen");

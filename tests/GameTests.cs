@@ -201,7 +201,7 @@ public class GameTests
         Start();
         var screen = Play("wait 0.7", "resize 1600 1200", "wait 0.1", "screen");
         Assert.Contains("label Version 1.0 at (60, 116)", screen);
-        Assert.Contains("label ビーム出力： at (1278, 1152)", screen);
+        Assert.Contains("label ビーム出力： [normal] at (1278, 1152)", screen);
         Assert.Contains("label プレイ回数：0 at (40, 480)", screen);
     }
 }

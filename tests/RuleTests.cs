@@ -77,6 +77,7 @@ public class RuleTests
         var cannon = g.AddComponent<CannonEmitterControl>();
         cannon.itsMaximumPower = 100;
         cannon.itsEmission = 600;
+        cannon.itsInfoLoStyle = new GUIStyle { name = "low" };
         Engine.Load(g);
         Input.SetButton("Fire", true);
         Frames(1);
@@ -89,6 +90,7 @@ public class RuleTests
         Input.SetButton("Void", false);
         Frames(25);
         Assert.Equal(1.5f * 0.008f, beam.maxEnergy, 4);
+        Assert.True(Drew("1 [low]"));
         Input.SetButton("Fire", false);
         Frames(0.5f);
         Assert.False(sound.isPlaying);

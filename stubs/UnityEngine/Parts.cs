@@ -41,8 +41,11 @@ namespace UnityEngine
     /// <summary>A blank placeholder: only its name.</summary>
     public class Texture : Object { }
 
-    /// <summary>A blank placeholder.</summary>
-    public class GUIStyle { }
+    /// <summary>A blank placeholder: only its name, which the screen shows beside a label.</summary>
+    public class GUIStyle
+    {
+        public string name;
+    }
 
     public class AudioClip : Object
     {
@@ -141,7 +144,8 @@ namespace UnityEngine
             drawn.Add(FormattableString.Invariant($"{item} at ({p.x:0}, {p.y:0})"));
         }
 
-        public static void Label(Rect position, string text, GUIStyle style) => Draw("label " + text, position);
+        public static void Label(Rect position, string text, GUIStyle style) =>
+            Draw("label " + text + (style?.name == null ? "" : " [" + style.name + "]"), position);
         public static void DrawTexture(Rect position, Texture image) => Draw("texture " + image?.name, position);
 
         public static void BeginGroup(Rect position, Texture image)
