@@ -79,8 +79,6 @@ namespace UnityEngine
                 Engine.Error($"SendMessage {methodName} has no receiver on {name}");
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-
         public static GameObject Find(string name) => Engine.Live().FirstOrDefault(g => g.name == name);
         public static GameObject FindWithTag(string tag) => Engine.Live().FirstOrDefault(g => g.tag == tag);
     }
@@ -101,10 +99,7 @@ namespace UnityEngine
         internal virtual Component Copy() => (Component)MemberwiseClone();
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
