@@ -19,12 +19,8 @@ public static class GameScene
         return g;
     }
 
-    static AudioClip Sound(GameObject g, float length)
-    {
-        var clip = new AudioClip { name = g.name, length = length };
-        g.AddComponent<AudioSource>().clip = clip;
-        return clip;
-    }
+    static void Sound(GameObject g, float length) =>
+        g.AddComponent<AudioSource>().clip = new AudioClip { name = g.name, length = length };
 
     static GameObject Effect(string name)
     {
