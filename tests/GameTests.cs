@@ -13,7 +13,7 @@ public class GameTests
     static readonly string Prefs = Path.Combine(Path.GetTempPath(), "beamcannon-test-playerprefs.txt");
 
     /// <summary>A new start of the program, with the saved settings of the last one or none.</summary>
-    static void Start(bool keepPrefs = false, int period = 8)
+    internal static void Start(bool keepPrefs = false, int period = 8)
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Prefs);
         if (!keepPrefs) File.Delete(Prefs);

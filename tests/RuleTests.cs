@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,14 +13,6 @@ public class RuleTests
 
     static bool Drew(string item) => GUI.drawn.Any(d => d.StartsWith("label " + item + " at"));
 
-    /// <summary>The example's scene, for the record keeper, with saved settings of its own.</summary>
-    static void Scene()
-    {
-        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "beamcannon-rule-playerprefs.txt"));
-        File.Delete(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE"));
-        GameScene.Build();
-    }
-
     static GameScoreCounter Counter()
     {
         var g = new GameObject("Score");
@@ -35,7 +26,7 @@ public class RuleTests
     [Fact]
     public void EnemyDestroydScoresKillsChargesCrashesDownToZeroAndCountsInvasions()
     {
-        Scene();
+        GameTests.Start();
         var counter = Counter();
         counter.EnemyDestroyd(3, 4.5f, 2);
         Frames(0.1f);
@@ -55,7 +46,7 @@ public class RuleTests
     [Fact]
     public void APerfectRoundGetsTheBonusTheMessageTheSaluteAndTheBestScore()
     {
-        Scene();
+        GameTests.Start();
         var counter = Counter();
         counter.EnemyDestroyd(1, 10, 2);
         counter.GameEnded();

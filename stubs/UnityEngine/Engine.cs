@@ -72,7 +72,7 @@ namespace UnityEngine
                 else if (r.frame <= Time.frameCount && r.at <= Time.time + 1e-4f && routines.Contains(r)) Step(r);
             Triggers();
             GUI.Clear();
-            foreach (var c in Live().SelectMany(g => g.components).ToList())
+            foreach (var c in LiveComponents().ToList())
                 if (Alive(c)) { GUI.matrix = Matrix4x4.identity; Call(c, "OnGUI"); }
             GUI.drags.Clear();
             foreach (var d in doomed.ToList())
@@ -80,6 +80,8 @@ namespace UnityEngine
         }
 
         internal static IEnumerable<GameObject> Live() => scene.Where(g => g.activeSelf && !g.destroyed);
+        internal static IEnumerable<Component> LiveComponents() => Live().SelectMany(g => g.components);
+        internal static List<Collider> Colliders() => LiveComponents().OfType<Collider>().ToList();
         static bool Alive(Component c) => c.gameObject.inScene && c.gameObject.activeSelf && !c.gameObject.destroyed;
         static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.ToList().SelectMany(t => Tree(t.gameObject)));
 
@@ -203,7 +205,7 @@ namespace UnityEngine
         /// <summary>Colliders that start to overlap, one of them a trigger, each get OnTriggerEnter(the other).</summary>
         static void Triggers()
         {
-            var all = Live().SelectMany(g => g.components).OfType<Collider>().ToList();
+            var all = Colliders();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
@@ -239,7 +241,7 @@ namespace UnityEngine
         internal static Collider Nearest(Vector3 origin, Vector3 direction, float distance)
         {
             Collider best = null;
-            foreach (var c in Engine.Live().SelectMany(g => g.components).OfType<Collider>().ToList())
+            foreach (var c in Engine.Colliders())
                 if (!c.Holds(origin) && c.Hit(origin, direction.normalized) is float t && t <= distance) { best = c; distance = t; }
             return best;
         }

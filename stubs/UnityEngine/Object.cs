@@ -24,7 +24,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Copy((GameObject)original, position, rotation);
         public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj as GameObject, t);
         public static Object[] FindObjectsOfType(Type type) =>
-            type == typeof(GameObject) ? Engine.Live().ToArray() : Engine.Live().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+            type == typeof(GameObject) ? Engine.Live().ToArray() : Engine.LiveComponents().Where(type.IsInstanceOfType).ToArray();
     }
 
     /// <summary>Here a new GameObject is a prefab: it stands outside the scene and gets no messages
