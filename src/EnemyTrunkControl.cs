@@ -68,7 +68,7 @@ public class EnemyTrunkControl : MonoBehaviour
             if (itsTransform.parent == null)
                 itsStatus = 0;
         }
-        Destroy(itsTransform.parent.gameObject);
+        Destroy(itsTransform.parent == null ? itsTransform.gameObject : itsTransform.parent.gameObject);
     }
     void OnDestroy()
     {
