@@ -22,7 +22,7 @@ public class Enemy5xMotor : Enemy0sMotor
                 itsSpinSpeed = -360;
             }
             else {
-                itsHolizontalSpeed = UnityEngine.Random.Range(-4, -2);
+                itsHolizontalSpeed = UnityEngine.Random.Range(-3, -1);
                 itsSpinSpeed = 360;
             }
         }

@@ -91,7 +91,8 @@ public class HelpScreenAction : MonoBehaviour {
 			if ( itsPageIndex == 1 ) {
 				itsHelpButton[2].active = true;
 				itsHelpButton[4].active = true;
-			} else if ( itsPageIndex == (itsHelpText.Length-1) ) {
+			}
+			if ( itsPageIndex == (itsHelpText.Length-1) ) {
 				itsHelpButton[1].active = false;
 				itsHelpButton[3].active = false;
 			}
@@ -125,7 +126,8 @@ public class HelpScreenAction : MonoBehaviour {
 			if ( itsPageIndex == (itsHelpText.Length - 2) ) {
 				itsHelpButton[1].active = true;
 				itsHelpButton[3].active = true;
-			} else if ( itsPageIndex == 0 ) {
+			}
+			if ( itsPageIndex == 0 ) {
 				itsHelpButton[2].active = false;
 				itsHelpButton[4].active = false;
 			}
