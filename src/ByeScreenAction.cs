@@ -14,10 +14,9 @@ public class ByeScreenAction : UnityEngine.MonoBehaviour
         yield return new UnityEngine.WaitForSeconds(0.8f);
 
         // Only the alpha is changed, leaving the backdrop's colour as it was.
-        var a = 0;
-        var c = UnityEngine.GameObject.Find("BackdropPlane").renderer.material.color;
-        c.a = a;
-        UnityEngine.GameObject.Find("BackdropPlane").renderer.material.color = c;
+        var theColor = UnityEngine.GameObject.Find("BackdropPlane").renderer.material.color;
+        theColor.a = 0;
+        UnityEngine.GameObject.Find("BackdropPlane").renderer.material.color = theColor;
 
         yield return new UnityEngine.WaitForSeconds(0.1f);
 

@@ -35,9 +35,8 @@ public class EnemyTentacleSwing : MonoBehaviour {
 			itsOffsetY += itsSpeedY * Time.deltaTime;
 			// The swing is centred on the start height. For example, with itsAmp 0.5 the height
 			// stays within about ±0.5 of the start.
-			float itsLocalPosY = itsPosY + (itsOffsetY * itsAmp);
 			Vector3 itsPosition = itsTransform.localPosition;
-			itsPosition.y = itsLocalPosY;
+			itsPosition.y = itsPosY + (itsOffsetY * itsAmp);
 			itsTransform.localPosition = itsPosition;
 		}
 	}

@@ -13,47 +13,39 @@ public class HelpButtonMotor : MonoBehaviour {
 	/// </summary>
 	public virtual void OnMouseDown () 
 	{
-		float itsPosY = -0.25f;
 		Vector3 itsPosition = transform.localPosition;
-		itsPosition.y = itsPosY;
+		itsPosition.y = -0.25f;
 		transform.localPosition = itsPosition;
 		
-		float itsPosZ = 4.30f;
 		itsPosition = transform.localPosition;
-		itsPosition.z = itsPosZ;
+		itsPosition.z = 4.30f;
 		transform.localPosition = itsPosition;
 
-		float theScaleX = 0.45f;
 		Vector3 itsScale = transform.localScale;
-		itsScale.x = theScaleX;
+		itsScale.x = 0.45f;
 		transform.localScale = itsScale;
 		
-		float theScaleZ = 0.90f;
 		itsScale = transform.localScale;
-		itsScale.z = theScaleZ;
+		itsScale.z = 0.90f;
 		transform.localScale = itsScale;
 	}
 	
 	public virtual void OnMouseUp () 
 	{
-		float itsPosY = -0.21f;
 		Vector3 itsPosition = transform.localPosition;
-		itsPosition.y = itsPosY;
+		itsPosition.y = -0.21f;
 		transform.localPosition = itsPosition;
 		
-		float itsPosZ = 4.25f;
 		itsPosition = transform.localPosition;
-		itsPosition.z = itsPosZ;
+		itsPosition.z = 4.25f;
 		transform.localPosition = itsPosition;
 		
-		float theScaleX = 0.50f;
 		Vector3 itsScale = transform.localScale;
-		itsScale.x = theScaleX;
+		itsScale.x = 0.50f;
 		transform.localScale = itsScale;
 		
-		int theScaleZ = 1;
 		itsScale = transform.localScale;
-		itsScale.z = theScaleZ;
+		itsScale.z = 1;
 		transform.localScale = itsScale;
 	}
 
@@ -63,24 +55,20 @@ public class HelpButtonMotor : MonoBehaviour {
 	/// </summary>
 	public virtual void OnEnable () 
 	{
-		float itsPosY = -0.21f;
 		Vector3 itsPosition = transform.localPosition;
-		itsPosition.y = itsPosY;
+		itsPosition.y = -0.21f;
 		transform.localPosition = itsPosition;
 		
-		float itsPosZ = 4.25f;
 		itsPosition = transform.localPosition;
-		itsPosition.z = itsPosZ;
+		itsPosition.z = 4.25f;
 		transform.localPosition = itsPosition;
 		
-		float theScaleX = 0.50f;
 		Vector3 itsScale = transform.localScale;
-		itsScale.x = theScaleX;
+		itsScale.x = 0.50f;
 		transform.localScale = itsScale;
 		
-		int theScaleZ = 1;
 		itsScale = transform.localScale;
-		itsScale.z = theScaleZ;
+		itsScale.z = 1;
 		transform.localScale = itsScale;
 	}
 }
