@@ -23,20 +23,19 @@ public class EnemyTrunkControl : MonoBehaviour
     }
     void Start()
     {
-        Vector3 pos = new Vector3();
-        pos = itsTransform.position;
+        Vector3 pos = itsTransform.position;
         // Five tentacles mirrored around the trunk: outer pair at x ±0.6, inner pair at ±0.3,
         // centre at 0. Parenting makes them follow it.
-        GameObject tentacleRight = (GameObject)Instantiate(itsTentacle3, pos + new Vector3(-0.6f, -0.2f, 0), Quaternion.identity);
-        tentacleRight.transform.parent = itsTransform;
+        GameObject tentacleLeft = (GameObject)Instantiate(itsTentacle3, pos + new Vector3(-0.6f, -0.2f, 0), Quaternion.identity);
+        tentacleLeft.transform.parent = itsTransform;
         GameObject leftCenter = (GameObject)Instantiate(itsTentacle2, pos + new Vector3(-0.3f, -0.4f, 0), Quaternion.identity);
         leftCenter.transform.parent = itsTransform;
         GameObject tentacleCenter = (GameObject)Instantiate(itsTentacle1, pos + new Vector3(0.0f, -0.6f, 0), Quaternion.identity);
         tentacleCenter.transform.parent = itsTransform;
         GameObject rightCenter = (GameObject)Instantiate(itsTentacle2, pos + new Vector3(+0.3f, -0.4f, 0), Quaternion.identity);
         rightCenter.transform.parent = itsTransform;
-        GameObject tentacleLeft = (GameObject)Instantiate(itsTentacle3, pos + new Vector3(+0.6f, -0.2f, 0), Quaternion.identity);
-        tentacleLeft.transform.parent = itsTransform;
+        GameObject tentacleRight = (GameObject)Instantiate(itsTentacle3, pos + new Vector3(+0.6f, -0.2f, 0), Quaternion.identity);
+        tentacleRight.transform.parent = itsTransform;
     }
     void Update()
     {
